@@ -134,19 +134,11 @@ namespace NeoLocalizer.Tests
 				editor.Show();
 
 				string warning = null;
-				Timer timer = new Timer { Interval = 50 };
-				timer.Tick += (sender, e) =>
+				this.useModalForm<Form>(() => ((Button)editor.Controls["btnSave"]).PerformClick(), editor, messageBox =>
 				{
-					Form messageBox = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Visible && open != editor);
-					if (messageBox == null)
-						return;
-					timer.Stop();
 					warning = messageBox.Text;
 					messageBox.Close();
-				};
-				timer.Start();
-				((Button)editor.Controls["btnSave"]).PerformClick();
-				timer.Dispose();
+				});
 
 				Assert.Equal(editor.Text, warning);
 				Assert.True(editor.Visible);
@@ -254,20 +246,32 @@ namespace NeoLocalizer.Tests
 		private string openEditor(Action click, Action<FormDictionaryItemNew> useEditor)
 		{
 			string code = null;
+			this.useModalForm<FormDictionaryItemNew>(click, null, editor =>
+			{
+				code = editor.DictionaryItemCode;
+				useEditor(editor);
+			});
+			return code;
+		}
+
+		/// <summary>
+		/// Runs the click and hands the first form of type T, other than shownForm, that shows
+		/// while the click runs to useForm, from a timer that the modal loop runs.
+		/// </summary>
+		private void useModalForm<T>(Action click, Form shownForm, Action<T> useForm) where T : Form
+		{
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += (sender, e) =>
 			{
-				FormDictionaryItemNew editor = Application.OpenForms.OfType<FormDictionaryItemNew>().FirstOrDefault(open => open.Visible);
-				if (editor == null)
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(open => open.Visible && open != shownForm);
+				if (form == null)
 					return;
 				timer.Stop();
-				code = editor.DictionaryItemCode;
-				useEditor(editor);
+				useForm(form);
 			};
 			timer.Start();
 			click();
 			timer.Dispose();
-			return code;
 		}
 
 		private void raise(object target, string method, EventArgs e)
