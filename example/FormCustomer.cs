@@ -10,7 +10,6 @@ namespace NeoLocalizer.Example
 	{
 		#region Members
 
-		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.MenuStrip menuStrip;
 		private System.Windows.Forms.ToolStripMenuItem mnuFile;
 		private System.Windows.Forms.ToolStripMenuItem mnuFileOpen;
@@ -22,15 +21,6 @@ namespace NeoLocalizer.Example
 		private System.Windows.Forms.DataGridViewTextBoxColumn colDescription;
 		private System.Windows.Forms.StatusStrip statusStrip;
 		private System.Windows.Forms.ToolStripStatusLabel tsslReady;
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 
 		#endregion Members
 

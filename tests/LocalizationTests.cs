@@ -117,7 +117,7 @@ namespace NeoLocalizer.Tests
 			Assert.Equal(DialogResult.OK, this.saveInEditor("Name", "Nome"));
 			Assert.Equal(DialogResult.OK, this.saveInEditor("Name", "Nome proprio"));
 
-			DataTable dictionary = this.readDictionary();
+			DataTable dictionary = this.readDictionaries(MainClass.DictionariesFullPath).Tables[0];
 			Assert.Equal(2, dictionary.Rows.Count);
 			Assert.Equal("Nome proprio", dictionary.Rows.Find("Name")["it-IT"]);
 			Assert.Equal("Apri", dictionary.Rows.Find("Open")["it-IT"]);
@@ -143,7 +143,7 @@ namespace NeoLocalizer.Tests
 				Assert.Equal(editor.Text, warning);
 				Assert.True(editor.Visible);
 				Assert.NotEqual(DialogResult.OK, editor.DialogResult);
-				Assert.Equal(0, this.readDictionary().Rows.Count);
+				Assert.Equal(0, this.readDictionaries(MainClass.DictionariesFullPath).Tables[0].Rows.Count);
 			}
 		}
 
@@ -175,8 +175,7 @@ namespace NeoLocalizer.Tests
 		/// </summary>
 		private void writeDictionaries(params string[][] rows)
 		{
-			DataSet dictionaries = new DataSet();
-			dictionaries.ReadXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionaries.xml"), XmlReadMode.ReadSchema);
+			DataSet dictionaries = this.readDictionaries(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionaries.xml"));
 			foreach (string[] row in rows)
 			{
 				dictionaries.Tables[0].Rows.Add(row);
@@ -184,11 +183,11 @@ namespace NeoLocalizer.Tests
 			dictionaries.WriteXml(MainClass.DictionariesFullPath, XmlWriteMode.WriteSchema);
 		}
 
-		private DataTable readDictionary()
+		private DataSet readDictionaries(string path)
 		{
 			DataSet dictionaries = new DataSet();
-			dictionaries.ReadXml(MainClass.DictionariesFullPath, XmlReadMode.ReadSchema);
-			return dictionaries.Tables[0];
+			dictionaries.ReadXml(path, XmlReadMode.ReadSchema);
+			return dictionaries;
 		}
 
 		private FormCustomer showForm()
