@@ -13,6 +13,8 @@ namespace NeoLocalizer.Example
 		private System.Windows.Forms.MenuStrip menuStrip;
 		private System.Windows.Forms.ToolStripMenuItem mnuFile;
 		private System.Windows.Forms.ToolStripMenuItem mnuFileOpen;
+		private System.Windows.Forms.ToolStripMenuItem mnuFileOpenRecent;
+		private System.Windows.Forms.ToolStripTextBox mnuSearch;
 		private System.Windows.Forms.ToolStrip toolStrip;
 		private System.Windows.Forms.ToolStripButton tsbNew;
 		private System.Windows.Forms.Label lblName;
@@ -40,6 +42,8 @@ namespace NeoLocalizer.Example
 			this.menuStrip = new System.Windows.Forms.MenuStrip();
 			this.mnuFile = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuFileOpen = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuFileOpenRecent = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuSearch = new System.Windows.Forms.ToolStripTextBox();
 			this.toolStrip = new System.Windows.Forms.ToolStrip();
 			this.tsbNew = new System.Windows.Forms.ToolStripButton();
 			this.lblName = new System.Windows.Forms.Label();
@@ -57,7 +61,8 @@ namespace NeoLocalizer.Example
 			// menuStrip
 			// 
 			this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.mnuFile});
+			this.mnuFile,
+			this.mnuSearch});
 			this.menuStrip.Location = new System.Drawing.Point(0, 0);
 			this.menuStrip.Name = "menuStrip";
 			this.menuStrip.Size = new System.Drawing.Size(384, 24);
@@ -73,9 +78,22 @@ namespace NeoLocalizer.Example
 			// 
 			// mnuFileOpen
 			// 
+			this.mnuFileOpen.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.mnuFileOpenRecent});
 			this.mnuFileOpen.Name = "mnuFileOpen";
 			this.mnuFileOpen.Size = new System.Drawing.Size(103, 22);
 			this.mnuFileOpen.Text = "Open";
+			// 
+			// mnuFileOpenRecent
+			// 
+			this.mnuFileOpenRecent.Name = "mnuFileOpenRecent";
+			this.mnuFileOpenRecent.Size = new System.Drawing.Size(110, 22);
+			this.mnuFileOpenRecent.Text = "Recent";
+			// 
+			// mnuSearch
+			// 
+			this.mnuSearch.Name = "mnuSearch";
+			this.mnuSearch.Size = new System.Drawing.Size(100, 20);
 			// 
 			// toolStrip
 			// 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace NeoLocalizer
@@ -27,9 +28,9 @@ namespace NeoLocalizer
 		protected KeyEventArgs _keyEventArgs = null;
 
 		/// <summary>
-		/// Keys are control Names, plus Name + "_ToolTipText" for tool strip items. Values are the
-		/// untranslated captions, so retranslating always starts from the original text and not
-		/// from an earlier translation.
+		/// Keys are control Names, plus Name + "_ToolTipText" for tool strip items and grid columns.
+		/// Values are the untranslated captions, so retranslating always starts from the original
+		/// text and not from an earlier translation.
 		/// </summary>
 		private System.Collections.Hashtable _cacheDefaultTexts = new System.Collections.Hashtable();
 
@@ -125,8 +126,9 @@ namespace NeoLocalizer
 		      //any key the most for the current control
 		      if (_cacheDefaultTexts.ContainsKey(control.Name))
 		      {
-		        // Skipping a Name that is already cached also skips caching that control's
-		        // children.
+		        // A Name that is already cached keeps its first caption, but that control's
+		        // children are still cached.
+		        this.addCacheDefaultTexts(control.Controls);
 		        continue;
 		      }
 
@@ -182,8 +184,8 @@ namespace NeoLocalizer
 
 		protected void addCacheDefaultTexts(MenuStrip control)
 		{
-		  // The foreach cast assumes every top-level item of a MenuStrip is a ToolStripMenuItem.
-		  foreach (ToolStripMenuItem control1 in control.Items)
+		  // Top-level text boxes, combo boxes and separators have no caption to cache.
+		  foreach (ToolStripMenuItem control1 in control.Items.OfType<ToolStripMenuItem>())
 		  {
 		    //any key the most for the current control
 		    if (_cacheDefaultTexts.ContainsKey(control1.Name))
@@ -192,13 +194,14 @@ namespace NeoLocalizer
 		    }
 
 		    _cacheDefaultTexts.Add(control1.Name, control1.Text);
+		    _cacheDefaultTexts.Add(control1.Name + "_ToolTipText", control1.ToolTipText);
 		    this.addCacheDefaultTexts(control1.DropDownItems);
 		  }
 		}
 
 		/// <summary>
-		/// Used for menu drop-downs and status strip items; for menu items, only the first level of
-		/// DropDownItems is cached here.
+		/// Used for menu drop-downs and status strip items; a menu item's own drop-down items are
+		/// cached too, at every level.
 		/// </summary>
 		protected void addCacheDefaultTexts(ToolStripItemCollection controls)
 		{
@@ -212,6 +215,9 @@ namespace NeoLocalizer
 
 		    _cacheDefaultTexts.Add(control.Name, control.Text);
 		    _cacheDefaultTexts.Add(control.Name+"_ToolTipText", control.ToolTipText);
+
+		    if (control is ToolStripMenuItem)
+		      this.addCacheDefaultTexts(((ToolStripMenuItem)control).DropDownItems);
 		  }
 		}
 
@@ -226,6 +232,7 @@ namespace NeoLocalizer
 		    }
 
 		    _cacheDefaultTexts.Add(control1.Name, control1.HeaderText);
+		    _cacheDefaultTexts.Add(control1.Name + "_ToolTipText", control1.ToolTipText);
 		  }
 		}
 
@@ -443,6 +450,8 @@ namespace NeoLocalizer
 		    if (DictionaryItemSaved != null)
 		      DictionaryItemSaved(this, EventArgs.Empty);
 		  }
+
+		  frm.Dispose();
 		}
     	
 		/// <summary>
@@ -516,12 +525,12 @@ namespace NeoLocalizer
 		}
 
 		/// <summary>
-		/// The ToolTipText translated below is the control's current value and not a cached
-		/// original, so every refresh translates the previous result again.
+		/// Tooltips are translated from their cached originals too, so a refresh does not translate
+		/// an earlier translation again.
 		/// </summary>
 		protected void translateControls(MenuStrip control)
 		{
-		  foreach (ToolStripMenuItem control1 in control.Items)
+		  foreach (ToolStripMenuItem control1 in control.Items.OfType<ToolStripMenuItem>())
 		  {
 		    if (!string.IsNullOrEmpty(control1.Name))
 		    {
@@ -530,6 +539,7 @@ namespace NeoLocalizer
 		      {
 		        //Default text
 		        string cachedText = (_cacheDefaultTexts.ContainsKey(control1.Name)) ? _cacheDefaultTexts[control1.Name].ToString() : control1.Text;
+		        string cachedToolTipText = (string)_cacheDefaultTexts[control1.Name + "_ToolTipText"];
 		        
             //Localized text
 		        if (cachedText.EndsWith(":"))
@@ -537,15 +547,15 @@ namespace NeoLocalizer
 		          cachedText = cachedText.Trim(':');
 		          control1.Text = _localizer.GetTranslatedText(cachedText) + ":";
 
-              if (!string.IsNullOrEmpty(control1.ToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(control1.ToolTipText) + ":";
+              if (!string.IsNullOrEmpty(cachedToolTipText))
+                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
 		        }
             else if (!string.IsNullOrEmpty(cachedText))
 		        {
 		          control1.Text = _localizer.GetTranslatedText(cachedText);
 
-              if (!string.IsNullOrEmpty(control1.ToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(control1.ToolTipText);
+              if (!string.IsNullOrEmpty(cachedToolTipText))
+                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
 		        }
 		      }
 		    }
@@ -645,6 +655,7 @@ namespace NeoLocalizer
               {
                 //Default text
                 string cachedText = (_cacheDefaultTexts.ContainsKey(control.Name)) ? _cacheDefaultTexts[control.Name].ToString() : control.Text;
+                string cachedToolTipText = (string)_cacheDefaultTexts[control.Name + "_ToolTipText"];
 
                 //Localized text
                 if (cachedText.EndsWith(":"))
@@ -652,15 +663,15 @@ namespace NeoLocalizer
                   cachedText = cachedText.Trim(':');
                   control.Text = _localizer.GetTranslatedText(cachedText) + ":";
 
-                  if (!string.IsNullOrEmpty(control.ToolTipText))
-                    control.ToolTipText = _localizer.GetTranslatedText(control.ToolTipText) + ":";
+                  if (!string.IsNullOrEmpty(cachedToolTipText))
+                    control.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
                 }
                 else if (!string.IsNullOrEmpty(cachedText))
                 {
                   control.Text = _localizer.GetTranslatedText(cachedText);
 
-                  if (!string.IsNullOrEmpty(control.ToolTipText))
-                    control.ToolTipText = _localizer.GetTranslatedText(control.ToolTipText);
+                  if (!string.IsNullOrEmpty(cachedToolTipText))
+                    control.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
                 }
               }
             }
@@ -720,6 +731,7 @@ namespace NeoLocalizer
 		      {
 		        //Default text
 		        string cachedText = (_cacheDefaultTexts.ContainsKey(control1.Name)) ? _cacheDefaultTexts[control1.Name].ToString() : control1.HeaderText;
+		        string cachedToolTipText = (string)_cacheDefaultTexts[control1.Name + "_ToolTipText"];
 		    
             //Localized text
 		        if (cachedText.EndsWith(":"))
@@ -727,15 +739,15 @@ namespace NeoLocalizer
 		          cachedText = cachedText.Remove(cachedText.Length-1, 1);
 		          control1.HeaderText = _localizer.GetTranslatedText(cachedText) + ":"; 
 		    
-              if (!string.IsNullOrEmpty(control1.ToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(control1.ToolTipText) + ":";
+              if (!string.IsNullOrEmpty(cachedToolTipText))
+                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
 		        }
             else if (!string.IsNullOrEmpty(cachedText))
 		        {
 		          control1.HeaderText = _localizer.GetTranslatedText(cachedText);
 
-              if (!string.IsNullOrEmpty(control1.ToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(control1.ToolTipText);
+              if (!string.IsNullOrEmpty(cachedToolTipText))
+                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
 		        }
 		      }
 		    }

@@ -50,7 +50,7 @@ namespace NeoLocalizer.Tests
 		public void Load_ShowsEachCaptionTranslatedAndKeepsTheColon()
 		{
 			this.writeDictionaries(new[] { "Customer", "", "Cliente" }, new[] { "Name", "", "Nome" },
-				new[] { "File", "", "Archivio" }, new[] { "Open", "", "Apri" }, new[] { "New", "", "Nuovo" },
+				new[] { "File", "", "Archivio" }, new[] { "Open", "", "Apri" }, new[] { "Recent", "", "Recenti" }, new[] { "New", "", "Nuovo" },
 				new[] { "New customer", "", "Nuovo cliente" }, new[] { "Ready", "", "Pronto" },
 				new[] { "Description", "", "Descrizione" });
 
@@ -63,6 +63,7 @@ namespace NeoLocalizer.Tests
 				Assert.Equal("Nome:", form.Controls["lblName"].Text);
 				Assert.Equal("Archivio", mnuFile.Text);
 				Assert.Equal("Apri", mnuFile.DropDownItems["mnuFileOpen"].Text);
+				Assert.Equal("Recenti", ((ToolStripMenuItem)mnuFile.DropDownItems["mnuFileOpen"]).DropDownItems["mnuFileOpenRecent"].Text);
 				Assert.Equal("Nuovo", tsbNew.Text);
 				Assert.Equal("Nuovo cliente", tsbNew.ToolTipText);
 				Assert.Equal("Pronto", this.findItem(form, "statusStrip", "tsslReady").Text);
