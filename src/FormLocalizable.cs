@@ -185,17 +185,17 @@ namespace NeoLocalizer
 		protected void addCacheDefaultTexts(MenuStrip control)
 		{
 		  // Top-level text boxes, combo boxes and separators have no caption to cache.
-		  foreach (ToolStripMenuItem control1 in control.Items.OfType<ToolStripMenuItem>())
+		  foreach (ToolStripMenuItem menuItem in control.Items.OfType<ToolStripMenuItem>())
 		  {
 		    //any key the most for the current control
-		    if (_cacheDefaultTexts.ContainsKey(control1.Name))
+		    if (_cacheDefaultTexts.ContainsKey(menuItem.Name))
 		    {
 		      continue;
 		    }
 
-		    _cacheDefaultTexts.Add(control1.Name, control1.Text);
-		    _cacheDefaultTexts.Add(control1.Name + "_ToolTipText", control1.ToolTipText);
-		    this.addCacheDefaultTexts(control1.DropDownItems);
+		    _cacheDefaultTexts.Add(menuItem.Name, menuItem.Text);
+		    _cacheDefaultTexts.Add(menuItem.Name + "_ToolTipText", menuItem.ToolTipText);
+		    this.addCacheDefaultTexts(menuItem.DropDownItems);
 		  }
 		}
 
@@ -223,16 +223,16 @@ namespace NeoLocalizer
 
 		protected void addCacheDefaultTexts(DataGridView control)
 		{
-		  foreach (DataGridViewColumn control1 in control.Columns)
+		  foreach (DataGridViewColumn column in control.Columns)
 		  {
 		    //any key the most for the current control
-		    if (_cacheDefaultTexts.ContainsKey(control1.Name))
+		    if (_cacheDefaultTexts.ContainsKey(column.Name))
 		    {
 		      continue;
 		    }
 
-		    _cacheDefaultTexts.Add(control1.Name, control1.HeaderText);
-		    _cacheDefaultTexts.Add(control1.Name + "_ToolTipText", control1.ToolTipText);
+		    _cacheDefaultTexts.Add(column.Name, column.HeaderText);
+		    _cacheDefaultTexts.Add(column.Name + "_ToolTipText", column.ToolTipText);
 		  }
 		}
 
@@ -530,37 +530,37 @@ namespace NeoLocalizer
 		/// </summary>
 		protected void translateControls(MenuStrip control)
 		{
-		  foreach (ToolStripMenuItem control1 in control.Items.OfType<ToolStripMenuItem>())
+		  foreach (ToolStripMenuItem menuItem in control.Items.OfType<ToolStripMenuItem>())
 		  {
-		    if (!string.IsNullOrEmpty(control1.Name))
+		    if (!string.IsNullOrEmpty(menuItem.Name))
 		    {
 		      //any key the most for the current control
-		      if (_cacheDefaultTexts.ContainsKey(control1.Name))
+		      if (_cacheDefaultTexts.ContainsKey(menuItem.Name))
 		      {
 		        //Default text
-		        string cachedText = (_cacheDefaultTexts.ContainsKey(control1.Name)) ? _cacheDefaultTexts[control1.Name].ToString() : control1.Text;
-		        string cachedToolTipText = (string)_cacheDefaultTexts[control1.Name + "_ToolTipText"];
+		        string cachedText = (_cacheDefaultTexts.ContainsKey(menuItem.Name)) ? _cacheDefaultTexts[menuItem.Name].ToString() : menuItem.Text;
+		        string cachedToolTipText = (string)_cacheDefaultTexts[menuItem.Name + "_ToolTipText"];
 		        
             //Localized text
 		        if (cachedText.EndsWith(":"))
 		        {
 		          cachedText = cachedText.Trim(':');
-		          control1.Text = _localizer.GetTranslatedText(cachedText) + ":";
+		          menuItem.Text = _localizer.GetTranslatedText(cachedText) + ":";
 
               if (!string.IsNullOrEmpty(cachedToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
+                menuItem.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
 		        }
             else if (!string.IsNullOrEmpty(cachedText))
 		        {
-		          control1.Text = _localizer.GetTranslatedText(cachedText);
+		          menuItem.Text = _localizer.GetTranslatedText(cachedText);
 
               if (!string.IsNullOrEmpty(cachedToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
+                menuItem.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
 		        }
 		      }
 		    }
 
-		    this.translateControls(control1.DropDownItems);
+		    this.translateControls(menuItem.DropDownItems);
 		  }
 		}
 
@@ -687,15 +687,15 @@ namespace NeoLocalizer
 
 		protected void translateControls(StatusStrip control)
 		{
-		  foreach (ToolStripItem control1 in control.Items)
+		  foreach (ToolStripItem toolStripItem in control.Items)
 		  {
-		    if (!string.IsNullOrEmpty(control1.Name))
+		    if (!string.IsNullOrEmpty(toolStripItem.Name))
 		    {
 		      //any key the most for the current control
-		      if (_cacheDefaultTexts.ContainsKey(control1.Name))
+		      if (_cacheDefaultTexts.ContainsKey(toolStripItem.Name))
 		      {
 		        //Default text
-		        string cachedText = (_cacheDefaultTexts.ContainsKey(control1.Name)) ? _cacheDefaultTexts[control1.Name].ToString() : control1.Text;
+		        string cachedText = (_cacheDefaultTexts.ContainsKey(toolStripItem.Name)) ? _cacheDefaultTexts[toolStripItem.Name].ToString() : toolStripItem.Text;
 		    
             //Localized text
 		        if (cachedText.EndsWith(":"))
@@ -703,17 +703,17 @@ namespace NeoLocalizer
 		          // Only the last character is removed here, unlike Trim elsewhere, which also
 		          // strips leading colons.
 		          cachedText = cachedText.Remove(cachedText.Length-1, 1);
-		          control1.Text = _localizer.GetTranslatedText(cachedText) + ":";
+		          toolStripItem.Text = _localizer.GetTranslatedText(cachedText) + ":";
 
-              if (!string.IsNullOrEmpty(control1.ToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(control1.ToolTipText) + ":";
+              if (!string.IsNullOrEmpty(toolStripItem.ToolTipText))
+                toolStripItem.ToolTipText = _localizer.GetTranslatedText(toolStripItem.ToolTipText) + ":";
 		        }
             else if (!string.IsNullOrEmpty(cachedText))
 		        {
-		          control1.Text = _localizer.GetTranslatedText(cachedText);
+		          toolStripItem.Text = _localizer.GetTranslatedText(cachedText);
 
-              if (!string.IsNullOrEmpty(control1.ToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(control1.ToolTipText);
+              if (!string.IsNullOrEmpty(toolStripItem.ToolTipText))
+                toolStripItem.ToolTipText = _localizer.GetTranslatedText(toolStripItem.ToolTipText);
 		        }
 		      }
 		    }
@@ -722,32 +722,32 @@ namespace NeoLocalizer
 
 		protected void translateControls(DataGridView control)
 		{
-		  foreach (DataGridViewColumn control1 in control.Columns)
+		  foreach (DataGridViewColumn column in control.Columns)
 		  {
-		    if (!string.IsNullOrEmpty(control1.Name))
+		    if (!string.IsNullOrEmpty(column.Name))
 		    {
 		      //any key the most for the current control
-		      if (_cacheDefaultTexts.ContainsKey(control1.Name))
+		      if (_cacheDefaultTexts.ContainsKey(column.Name))
 		      {
 		        //Default text
-		        string cachedText = (_cacheDefaultTexts.ContainsKey(control1.Name)) ? _cacheDefaultTexts[control1.Name].ToString() : control1.HeaderText;
-		        string cachedToolTipText = (string)_cacheDefaultTexts[control1.Name + "_ToolTipText"];
+		        string cachedText = (_cacheDefaultTexts.ContainsKey(column.Name)) ? _cacheDefaultTexts[column.Name].ToString() : column.HeaderText;
+		        string cachedToolTipText = (string)_cacheDefaultTexts[column.Name + "_ToolTipText"];
 		    
             //Localized text
 		        if (cachedText.EndsWith(":"))
 		        {
 		          cachedText = cachedText.Remove(cachedText.Length-1, 1);
-		          control1.HeaderText = _localizer.GetTranslatedText(cachedText) + ":"; 
+		          column.HeaderText = _localizer.GetTranslatedText(cachedText) + ":"; 
 		    
               if (!string.IsNullOrEmpty(cachedToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
+                column.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText) + ":";
 		        }
             else if (!string.IsNullOrEmpty(cachedText))
 		        {
-		          control1.HeaderText = _localizer.GetTranslatedText(cachedText);
+		          column.HeaderText = _localizer.GetTranslatedText(cachedText);
 
               if (!string.IsNullOrEmpty(cachedToolTipText))
-                control1.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
+                column.ToolTipText = _localizer.GetTranslatedText(cachedToolTipText);
 		        }
 		      }
 		    }

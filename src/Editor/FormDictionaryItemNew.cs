@@ -58,7 +58,7 @@ namespace NeoLocalizer.Editor
       int top = 10;
       // The rows start 40 pixels down and are spaced 30 apart, which keeps them below the Save
       // button at y=3.
-      foreach (DataColumn control in _currentDictionaryItem.Table.Columns)
+      foreach (DataColumn column in _currentDictionaryItem.Table.Columns)
       {
         top += 30; 
 
@@ -67,7 +67,7 @@ namespace NeoLocalizer.Editor
         lblFieldName.Top = top;
         lblFieldName.Left = 50;
         lblFieldName.Width = 50;
-        lblFieldName.Text = control.ColumnName + ":";
+        lblFieldName.Text = column.ColumnName + ":";
         this.Controls.Add(lblFieldName);
 
         TextBox txtValueField = new TextBox();
@@ -77,10 +77,10 @@ namespace NeoLocalizer.Editor
         txtValueField.Width = this.Width - 130;
         // The text box is named after its column so that saveDictionaryItem can find it again with
         // Controls[ColumnName].
-        txtValueField.Name = control.ColumnName;
-        txtValueField.Text = _currentDictionaryItem[control].ToString();
+        txtValueField.Name = column.ColumnName;
+        txtValueField.Text = _currentDictionaryItem[column].ToString();
         // The key column is read-only, so the dictionary code cannot change from this editor.
-        txtValueField.ReadOnly = control == _currentDictionaryItem.Table.PrimaryKey[0];
+        txtValueField.ReadOnly = column == _currentDictionaryItem.Table.PrimaryKey[0];
         this.Controls.Add(txtValueField);
       }
     }
@@ -89,10 +89,10 @@ namespace NeoLocalizer.Editor
     {
       try
       {
-        foreach (DataColumn control in _currentDictionaryItem.Table.Columns)
+        foreach (DataColumn column in _currentDictionaryItem.Table.Columns)
         {
           //verify Code not null
-          if((control == _currentDictionaryItem.Table.PrimaryKey[0]) && (string.IsNullOrEmpty(this.Controls[control.ColumnName].Text)))
+          if((column == _currentDictionaryItem.Table.PrimaryKey[0]) && (string.IsNullOrEmpty(this.Controls[column.ColumnName].Text)))
           {
             MessageBox.Show("Field Code Cannot be null."
                       ,this.Text
@@ -102,7 +102,7 @@ namespace NeoLocalizer.Editor
             return false;
           }
             
-          _currentDictionaryItem[control] = this.Controls[control.ColumnName].Text;
+          _currentDictionaryItem[column] = this.Controls[column.ColumnName].Text;
         }
 
         // A row still Detached is added to its table before the save, so new entries get inserted.
