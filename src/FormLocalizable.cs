@@ -408,7 +408,7 @@ namespace NeoLocalizer
 
 		  try
 		  {
-		    DataGridView control = ((DataGridView)sender)?? null;
+		    DataGridView control = (DataGridView)sender;
 
         if (string.IsNullOrEmpty(control.Columns[e.ColumnIndex].Name))
           return;

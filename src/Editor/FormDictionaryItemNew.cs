@@ -53,7 +53,7 @@ namespace NeoLocalizer.Editor
     {
       // Assumes GetRecordDictionary returns a row whose table has a primary key; PrimaryKey[0] is
       // used below.
-      _currentDictionaryItem = _localizer.GetRecordDictionary(this.DictionaryItemCode);;
+      _currentDictionaryItem = _localizer.GetRecordDictionary(this.DictionaryItemCode);
 
       int top = 10;
       // The rows start 40 pixels down and are spaced 30 apart, which keeps them below the Save
